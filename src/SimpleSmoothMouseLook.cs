@@ -77,13 +77,13 @@ public class SimpleSmoothMouseLook : MonoBehaviour {
 						}
 
 					}
+				}
 
 					if (Input.GetTouch (0).phase == TouchPhase.Ended) 
 					{
 						_PlayerController.BlockJoy = 0;
 
 					}
-				}
 				}
 			
 
