@@ -260,6 +260,7 @@ public static class Scenes {
 		if (parent != null)
 			go.transform.SetParent (parent.transform);
 		go.transform.localPosition = position;
+		go.transform.localRotation = Quaternion.identity;
 		return go;
 	}
 
