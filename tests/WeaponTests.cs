@@ -8,22 +8,14 @@ public class WeaponTests : SceneTest {
 		Find<Spawns> ("Spawner").enabled = false;
 	}
 
-	static GameObject Enemy (string name) {
-		return Host.Find (name);
-	}
-
-	static EnemyController Hp (string name) {
-		return Enemy (name).GetComponent<EnemyController> ();
-	}
-
 	[Fact]
 	public void PistolShotHitsOncePerAnimationWithFlashesSoundAndBlood () {
 		PlayerController pc = Player;
-		GameObject hips = Part (Enemy ("Enemy1"), "Hips");
+		GameObject hips = Part (Host.Find ("Enemy1"), "Hips");
 		AimAt (hips);
 		pc.ShotFire ();
 		pc.ShotFire ();
-		EnemyController enemy = Hp ("Enemy1");
+		EnemyController enemy = Find<EnemyController> ("Enemy1");
 		Assert.Equal (70, enemy.HP);
 		Assert.True (pc.MusFlashPist1.enabled && pc.MusFlashPist2.enabled && pc.AudioSourcePistol.isPlaying);
 		Assert.True (pc._SphereCollider.enabled);
@@ -54,24 +46,24 @@ public class WeaponTests : SceneTest {
 			pc.EnableGuns (gun);
 			if (stealth)
 				pc.ButStels ();
-			AimAt (Part (Enemy (enemy), part));
+			AimAt (Part (Host.Find (enemy), part));
 			pc.ShotFire ();
 			Host.Frame (FrameTime);
 			pc.ShotFireStop ();
-			Assert.Equal (100 - damage, Hp (enemy).HP);
+			Assert.Equal (100 - damage, Find<EnemyController> (enemy).HP);
 			Assert.Equal (part == "Head" && !stealth, pc.TextHeadShot.GetComponent<Animation> ().isPlaying);
 			Assert.Equal (stealth, pc.TextStels.GetComponent<Animation> ().isPlaying);
-			Assert.Equal (enemy == "Enemy1" && part != "Head" ? 1 : 0, Hp (enemy).GoNavMesh);
+			Assert.Equal (enemy == "Enemy1" && part != "Head" ? 1 : 0, Find<EnemyController> (enemy).GoNavMesh);
 		}
 	}
 
 	[Fact]
 	public void M16FiresWhileHeldUntilStoppedOrChanged () {
 		PlayerController pc = Player;
-		EnemyController enemy = Hp ("Enemy2");
+		EnemyController enemy = Find<EnemyController> ("Enemy2");
 		enemy.HP = 10000;
 		pc.EnableGuns (5);
-		AimAt (Part (Enemy ("Enemy2"), "Spine"));
+		AimAt (Part (Host.Find ("Enemy2"), "Spine"));
 		pc.ShotFire ();
 		Host.Frame (FrameTime);
 		Assert.Equal (10000 - 115, enemy.HP);
@@ -90,12 +82,12 @@ public class WeaponTests : SceneTest {
 	public void ShurikenFliesToThePartAndIsGoneOrExpiresAfterFiveSeconds () {
 		PlayerController pc = Player;
 		pc.EnableGuns (1);
-		AimAt (Part (Enemy ("Enemy1"), "Hips"));
+		AimAt (Part (Host.Find ("Enemy1"), "Hips"));
 		pc.ShotFire ();
 		Assert.True (pc.AudioSourceShirik.isPlaying);
 		Wait (1.5f);
-		Assert.Equal (60, Hp ("Enemy1").HP);
-		Assert.Equal (1, Hp ("Enemy1").GoNavMesh);
+		Assert.Equal (60, Find<EnemyController> ("Enemy1").HP);
+		Assert.Equal (1, Find<EnemyController> ("Enemy1").GoNavMesh);
 		Assert.Null (Host.Find ("Shuriken(Clone)"));
 		Camera.main.transform.rotation = Quaternion.Euler (-60, 0, 0);
 		pc.ShotFire ();
@@ -109,10 +101,10 @@ public class WeaponTests : SceneTest {
 	public void DartFliesAlongTheRayOriginAndHitsLikeItsScript () {
 		PlayerController pc = Player;
 		pc.EnableGuns (4);
-		AimAt (Part (Enemy ("Enemy1"), "Spine"));
+		AimAt (Part (Host.Find ("Enemy1"), "Spine"));
 		pc.ShotFire ();
 		Wait (1.5f);
-		Assert.Equal (55, Hp ("Enemy1").HP);
+		Assert.Equal (55, Find<EnemyController> ("Enemy1").HP);
 		Assert.Null (Host.Find ("Dart(Clone)"));
 	}
 
@@ -128,7 +120,7 @@ public class WeaponTests : SceneTest {
 		Assert.False (pc.AudioSourceCatana.isPlaying);
 		pc.transform.position = new Vector3 (0, 0, 14);
 		Host.Frame (FrameTime);
-		Assert.Equal (100 - 300, Hp ("Enemy1").HP);
+		Assert.Equal (100 - 300, Find<EnemyController> ("Enemy1").HP);
 		Assert.True (pc.TextHeadShot.GetComponent<Animation> ().isPlaying);
 		Assert.NotNull (Host.Find ("Blade"));
 		Host.Find ("Blade").GetComponent<Katana> ().kat = 0;
@@ -144,7 +136,7 @@ public class WeaponTests : SceneTest {
 		Host.Frame (FrameTime);
 		GameObject arrow = pc._Bow.FireStrelObject;
 		Assert.Same (pc._Bow.SpawnBow.transform, arrow.transform.parent);
-		AimAt (Part (Enemy ("Enemy1"), "Foot"));
+		AimAt (Part (Host.Find ("Enemy1"), "Foot"));
 		pc.ShotFire ();
 		Assert.Null (arrow.transform.parent);
 		Assert.True (pc._Bow.AnimationBow.isPlaying && pc._Bow._AudioSource.isPlaying);
@@ -152,8 +144,8 @@ public class WeaponTests : SceneTest {
 		Assert.Null (pc._Bow.FireStrelObject);
 		Wait (0.2f);
 		Assert.NotNull (pc._Bow.FireStrelObject);
-		Assert.Equal (60, Hp ("Enemy1").HP);
-		Assert.Equal (1, Hp ("Enemy1").GoNavMesh);
+		Assert.Equal (60, Find<EnemyController> ("Enemy1").HP);
+		Assert.Equal (1, Find<EnemyController> ("Enemy1").GoNavMesh);
 		Assert.True (arrow == null);
 	}
 
@@ -161,7 +153,7 @@ public class WeaponTests : SceneTest {
 	public void RaisedSightLocksOntoALivingEnemyUntilATouchTheSightOrDeathLetsGo () {
 		PlayerController pc = Player;
 		Transform body = pc.transform, camera = Camera.main.transform;
-		GameObject spine = Part (Enemy ("Enemy2"), "Spine");
+		GameObject spine = Part (Host.Find ("Enemy2"), "Spine");
 		float yaw = Quaternion.LookRotation (spine.transform.position - camera.position).eulerAngles.y;
 		AimAt (spine);
 		pc.AimNavod ();
@@ -190,7 +182,7 @@ public class WeaponTests : SceneTest {
 		pc.AimNavod ();
 		Wait (0.3f);
 		Assert.Equal (1, pc.AutoNavodka);
-		Hp ("Enemy2").HP = 0;
+		Find<EnemyController> ("Enemy2").HP = 0;
 		Host.Frame (FrameTime);
 		Assert.Equal (0, pc.AutoNavodka);
 		Host.Frame (FrameTime);
