@@ -46,7 +46,7 @@ public static class Program {
 			Host.Frame (FrameTime);
 			break;
 		case "slide":
-			Active (words[1]).GetComponent<Slider> ().value = Number (words[2]);
+			(Active (words[1]).GetComponent<Slider> () ?? throw new ArgumentException ("no slider on " + words[1])).value = Number (words[2]);
 			Host.Frame (FrameTime);
 			break;
 		case "wait":
@@ -69,7 +69,14 @@ public static class Program {
 		foreach (MonoBehaviour b in Active (objectName).GetComponents<MonoBehaviour> ()) {
 			MethodInfo m = b.GetType ().GetMethod (method, BindingFlags.Instance | BindingFlags.Public);
 			if (m != null) {
-				m.Invoke (b, arguments);
+				if (m.GetParameters ().Length != arguments.Length)
+					throw new ArgumentException (method + " takes " + m.GetParameters ().Length + " number(s)");
+				// As Unity logs an exception from a button's handler, and the game goes on.
+				try {
+					m.Invoke (b, arguments);
+				} catch (TargetInvocationException e) {
+					Debug.Log (b.GetType ().Name + "." + method + ": " + e.InnerException.GetType () + ": " + e.InnerException.Message);
+				}
 				return;
 			}
 		}
