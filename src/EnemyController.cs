@@ -83,6 +83,7 @@ public class EnemyController : MonoBehaviour {
 									DistanceStop = _NavMeshAgent.stoppingDistance;
 								} else {
 								_NavMeshAgent.stoppingDistance = Random.Range(3,6);
+								DistanceStop = _NavMeshAgent.stoppingDistance;
 								}
 							}
 							}
@@ -140,7 +141,7 @@ public class EnemyController : MonoBehaviour {
 				{
 				if( hit.collider) {
 					print(hit.transform.gameObject.name);
-					if(hit.transform.gameObject.tag != TagPlayer) {
+					if(hit.transform.gameObject.tag == TagPlayer) {
 						ObjectPlayer = other.gameObject;
 						ObjectCamera = (other.gameObject.GetComponentInChildren<Camera>()).gameObject;
 						GoNavMesh = 1;

@@ -18,9 +18,13 @@ public class EnemyTests : SceneTest {
 	public void EnteringPlayerIsNoticedAtOnceButWhenSneakingOnlyInTheEnemysSight () {
 		PlayerController pc = Player;
 		pc.ButStels ();
+		GameObject wall = new GameObject ("Wall");
+		wall.transform.position = new Vector3 (0, 1.7f, 12);
+		wall.AddComponent<SphereCollider> ();
 		pc.transform.position = new Vector3 (6, 0, 10);
 		Wait (0.5f);
 		Assert.Equal (0, First.GoNavMesh);
+		wall.SetActive (false);
 		pc.transform.position = new Vector3 (0, 0, 8);
 		Host.Frame (FrameTime);
 		Assert.Equal (1, First.GoNavMesh);
@@ -71,6 +75,12 @@ public class EnemyTests : SceneTest {
 		Assert.True (Vector3.Distance (Player.transform.position, First.transform.position) < 3.1f);
 		Assert.InRange (First.DistanceStop, 3, 5);
 		Assert.InRange (First._NavMeshAgent.stoppingDistance, 3, 5);
+		// A new pick of 4 or 5 holds for Update too: a player who steps back within it is closed in on again.
+		while (First._NavMeshAgent.stoppingDistance == 3)
+			Host.Frame (FrameTime);
+		Player.transform.position = First.transform.position - new Vector3 (0, 0, 3.5f);
+		Wait (1);
+		Assert.True (Vector3.Distance (Player.transform.position, First.transform.position) < 3.1f);
 	}
 
 	[Fact]
