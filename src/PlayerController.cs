@@ -779,6 +779,11 @@ public class PlayerController : MonoBehaviour {
 		Bow.SetActive(false);
 		ShotGun.SetActive(false);
 
+		// The sight is lowered here; pistol, M16 and shotgun raise it again if it was up on them.
+		Camera.main.fieldOfView = 60;
+		Aim = 0;
+		Target.SetActive(false);
+
 		if (gunnn == 0)
 		{
 			if (Gun.activeSelf == false)
@@ -844,7 +849,7 @@ public class PlayerController : MonoBehaviour {
 			}
 		}
 		
-		// Type 6 shows the M16 model but does not touch Aim or the field of view.
+		// Type 6 shows the M16 model only, with the sight lowered.
 		if (gunnn == 6)
 		{
 			M16.SetActive(true); // Активируем M16

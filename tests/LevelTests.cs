@@ -99,6 +99,9 @@ public class LevelTests : SceneTest {
 	public void EachGunKeepsItsOwnSightState () {
 		PlayerController pc = Player;
 		pc.AimNavod ();
+		pc.EnableGuns (2);
+		Assert.Equal (0, pc.Aim);
+		Assert.Equal (60, Camera.main.fieldOfView);
 		pc.EnableGuns (7);
 		Assert.Equal (60, Camera.main.fieldOfView);
 		Assert.False (pc.Target.activeSelf);
