@@ -41,9 +41,9 @@ public class bl_OnScreenIcon : MonoBehaviour
         {
             Vector2 pp = m_image.rectTransform.anchoredPosition;
             // The uGUI path halves the position. This assumes a canvas scaled at half the pixel
-            // size.
+            // size. UI positions grow upward, so the GUI flip of y is undone.
             pp.x = dist.x * 0.5f;
-            pp.y = dist.y * 0.5f;
+            pp.y = (m_canvas.pixelRect.height - dist.y) * 0.5f;
             m_image.rectTransform.anchoredPosition = pp;
         }
     }

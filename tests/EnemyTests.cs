@@ -141,6 +141,6 @@ public class EnemyTests : SceneTest {
 		Host.Frame (FrameTime);
 		Assert.Empty (GUI.drawn);
 		Assert.Equal (480, icon.m_image.rectTransform.anchoredPosition.x, 1);
-		Assert.Equal (y / 2, icon.m_image.rectTransform.anchoredPosition.y, 1);
+		Assert.Equal ((1080 - y) / 2, icon.m_image.rectTransform.anchoredPosition.y, 1);
 	}
 }
