@@ -49,7 +49,7 @@ public class EnemyController : MonoBehaviour {
 			if (GoNavMesh == 1) {
 				_NavMeshAgent.SetDestination (ObjectPlayer.transform.position);
 				
-				if (Vector3.Distance (ObjectPlayer.transform.position, new Vector3 (transform.position.x, transform.position.y, transform.position.z)) >= DistanceStop) {
+				if (Vector3.Distance (ObjectPlayer.transform.position, transform.position) >= DistanceStop) {
 					
 					Walk = 1;
 					Fire = 0;
@@ -58,7 +58,7 @@ public class EnemyController : MonoBehaviour {
 					tm = 0;
 				} else {
 					
-					transform.rotation = Quaternion.LookRotation(new Vector3(ObjectPlayer.transform.position.x, ObjectPlayer.transform.position.y, ObjectPlayer.transform.position.z) - new Vector3(transform.position.x, transform.position.y, transform.position.z));
+					transform.rotation = Quaternion.LookRotation(ObjectPlayer.transform.position - transform.position);
 					
 					// zero out the x and z rotations so the object is only rotating about the y (up) axis
 					transform.rotation = Quaternion.Euler(0f, transform.eulerAngles.y, 0f);

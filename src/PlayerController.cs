@@ -450,7 +450,7 @@ public class PlayerController : MonoBehaviour {
 						Instantiate(BloodPrefab, hit.point, Quaternion.identity);
 
 						hit.transform.gameObject.GetComponent<PosredEnemyContrl>()._EnemyController.ObjectTolk = hit.transform.gameObject;
-						hit.transform.gameObject.GetComponent<PosredEnemyContrl>()._EnemyController.TolkNap.transform.position = new Vector3(hit.point.x, hit.point.y, hit.point.z);
+						hit.transform.gameObject.GetComponent<PosredEnemyContrl>()._EnemyController.TolkNap.transform.position = hit.point;
 						hit.transform.gameObject.GetComponent<PosredEnemyContrl>()._EnemyController.TolkNap.transform.rotation = Quaternion.LookRotation(RayObject.transform.position - hit.transform.gameObject.GetComponent<PosredEnemyContrl>()._EnemyController.ObjectTolk.transform.position);
 						hit.transform.gameObject.GetComponent<PosredEnemyContrl>()._EnemyController.TolkNap.transform.SetParent(hit.transform.gameObject.transform);
 
@@ -500,7 +500,7 @@ public class PlayerController : MonoBehaviour {
 						Instantiate(BloodPrefab, hit.point, Quaternion.identity);
 
 						hit.transform.gameObject.GetComponent<PosredEnemyContrl>()._EnemyController.ObjectTolk = hit.transform.gameObject;
-						hit.transform.gameObject.GetComponent<PosredEnemyContrl>()._EnemyController.TolkNap.transform.position = new Vector3(hit.point.x, hit.point.y, hit.point.z);
+						hit.transform.gameObject.GetComponent<PosredEnemyContrl>()._EnemyController.TolkNap.transform.position = hit.point;
 						hit.transform.gameObject.GetComponent<PosredEnemyContrl>()._EnemyController.TolkNap.transform.rotation = Quaternion.LookRotation(RayObject.transform.position - hit.transform.gameObject.GetComponent<PosredEnemyContrl>()._EnemyController.ObjectTolk.transform.position);
 						hit.transform.gameObject.GetComponent<PosredEnemyContrl>()._EnemyController.TolkNap.transform.SetParent(hit.transform.gameObject.transform);
 
@@ -544,7 +544,7 @@ public class PlayerController : MonoBehaviour {
 						Instantiate(BloodPrefab, hit.point, Quaternion.identity);
 
 						hit.transform.gameObject.GetComponent<PosredEnemyContrl>()._EnemyController.ObjectTolk = hit.transform.gameObject;
-                        hit.transform.gameObject.GetComponent<PosredEnemyContrl>()._EnemyController.TolkNap.transform.position = new Vector3(hit.point.x, hit.point.y, hit.point.z);
+                        hit.transform.gameObject.GetComponent<PosredEnemyContrl>()._EnemyController.TolkNap.transform.position = hit.point;
                         hit.transform.gameObject.GetComponent<PosredEnemyContrl>()._EnemyController.TolkNap.transform.rotation = Quaternion.LookRotation(RayObject.transform.position - hit.transform.gameObject.GetComponent<PosredEnemyContrl>()._EnemyController.ObjectTolk.transform.position);
                         hit.transform.gameObject.GetComponent<PosredEnemyContrl>()._EnemyController.TolkNap.transform.SetParent(hit.transform.gameObject.transform);
 
@@ -591,7 +591,7 @@ public class PlayerController : MonoBehaviour {
 						Instantiate(BloodPrefab, hit.point, Quaternion.identity);
 
 						hit.transform.gameObject.GetComponent<PosredEnemyContrl>()._EnemyController.ObjectTolk = hit.transform.gameObject;
-                     hit.transform.gameObject.GetComponent<PosredEnemyContrl>()._EnemyController.TolkNap.transform.position = new Vector3(hit.point.x, hit.point.y, hit.point.z);
+                     hit.transform.gameObject.GetComponent<PosredEnemyContrl>()._EnemyController.TolkNap.transform.position = hit.point;
                      hit.transform.gameObject.GetComponent<PosredEnemyContrl>()._EnemyController.TolkNap.transform.rotation = Quaternion.LookRotation(RayObject.transform.position - hit.transform.gameObject.GetComponent<PosredEnemyContrl>()._EnemyController.ObjectTolk.transform.position);
                      hit.transform.gameObject.GetComponent<PosredEnemyContrl>()._EnemyController.TolkNap.transform.SetParent(hit.transform.gameObject.transform);
 
@@ -662,8 +662,7 @@ public class PlayerController : MonoBehaviour {
 				AudioSourceShirik.clip = clipShirik;
 				AudioSourceShirik.Play();
 
-				GameObject PosShiriken;
-				PosShiriken = Instantiate(ShirikenPrefab, RayObject.transform.position, Quaternion.identity) as GameObject;
+				GameObject PosShiriken = Instantiate(ShirikenPrefab, RayObject.transform.position, Quaternion.identity);
 				// The shuriken is thrown along RayObject's forward direction with ForceShiriken;
 				// it spawns unrotated.
 				PosShiriken.GetComponent<Rigidbody>().AddForce(RayObject.transform.forward * ForceShiriken);
@@ -709,8 +708,7 @@ public class PlayerController : MonoBehaviour {
 				AudioSourceShirik.clip = clipShirik;
 				AudioSourceShirik.Play();
 
-				GameObject PosDart;
-				PosDart = Instantiate(DartPrefab, RayObject.transform.position, Quaternion.identity) as GameObject;
+				GameObject PosDart = Instantiate(DartPrefab, RayObject.transform.position, Quaternion.identity);
 				// The dart is parented briefly so its offset and zero rotation are taken relative
 				// to RayObject. It is then detached so it flies on its own, and the force is
 				// applied along the dart's own forward direction.

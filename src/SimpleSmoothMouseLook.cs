@@ -126,7 +126,6 @@ public class SimpleSmoothMouseLook : MonoBehaviour {
 			Quaternion targetCharacterOrientation = Quaternion.Euler(targetCharacterDirection);
 		
 
-			mouseDelta = new Vector2 (mouseDelta.x, mouseDelta.y) ; 
 				// The delta is multiplied by smoothing here and the lerp below divides by it. For
 				// example, with smoothing 3 the step is 0.5/3, about 0.17 of the scaled delta.
 				mouseDelta = Vector2.Scale (mouseDelta, new Vector2 (sensitivity.x * smoothing.x, sensitivity.y * smoothing.y));
