@@ -262,8 +262,6 @@ public class PlayerController : MonoBehaviour {
 				// stopStartVid keeps the death ad to a single show.
 				if (stopStartVid == 0)
 				{
-					int randomShow = Random.Range(0, 3);
-
 					AppodealAds.Unity.Api.Appodeal.show(1);
 					stopStartVid = 1;
 				}
