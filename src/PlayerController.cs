@@ -712,7 +712,7 @@ public class PlayerController : MonoBehaviour {
 				// applied along the dart's own forward direction.
 				PosDart.transform.SetParent(RayObject.transform);
 				PosDart.transform.localPosition = new Vector3(-0.003199905f, 0.002799988f, -0.4401993f);
-				PosDart.transform.localRotation = Quaternion.Euler(0, 0, 0);
+				PosDart.transform.localRotation = Quaternion.identity;
 				PosDart.transform.SetParent(null);
 
 				PosDart.GetComponent<Rigidbody>().AddForce(PosDart.transform.forward * ForceShiriken);
