@@ -140,8 +140,8 @@ public class Menu : MonoBehaviour, IRewardedVideoAdListener {
                 {
                     MapOpen1.sprite = SpriteMap1;
                     FonMap.sprite = SpriteFonMap1;
-                    int v = PlayerPrefs.GetInt("Coins");
-                    v -= 40; PlayerPrefs.SetInt("Coins", v);
+                    int coins = PlayerPrefs.GetInt("Coins");
+                    coins -= 40; PlayerPrefs.SetInt("Coins", coins);
                     PlayerPrefs.SetInt("Level1", 1);
                 }
                 else
@@ -189,7 +189,7 @@ public class Menu : MonoBehaviour, IRewardedVideoAdListener {
     public void onRewardedVideoFinished(int amount, string name)
     {
         // Each finished video adds 15 coins regardless of the amount reported by the ad network.
-        int v = PlayerPrefs.GetInt("Coins"); v += 15; PlayerPrefs.SetInt("Coins", v);
+        int coins = PlayerPrefs.GetInt("Coins"); coins += 15; PlayerPrefs.SetInt("Coins", coins);
         one = 0;
     }
 

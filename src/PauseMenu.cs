@@ -31,9 +31,9 @@ public class PauseMenu : MonoBehaviour {
 		if(nm == 2){
 			_PlayerController.textRsult.text = "KILL -" + _PlayerController._Kills._Kills + "\nCOINS +" + _PlayerController._Kills._Kills;
 			// GetInt gives 0 before any save. With 5 saved and 3 kills, 8 is stored.
-			int C = PlayerPrefs.GetInt("Coins");
-			C += _PlayerController._Kills._Kills;
-			PlayerPrefs.SetInt("Coins", C);
+			int coins = PlayerPrefs.GetInt("Coins");
+			coins += _PlayerController._Kills._Kills;
+			PlayerPrefs.SetInt("Coins", coins);
 			// timeScale carries across scene loads, so it must be 1 again or the next scene starts
 			// frozen.
 			Time.timeScale = 1f;
@@ -42,25 +42,25 @@ public class PauseMenu : MonoBehaviour {
 		}
 		if(nm == 3){
 			_PlayerController.textRsult.text = "KILL -" + _PlayerController._Kills._Kills + "\nCOINS +" + _PlayerController._Kills._Kills;
-			int C = PlayerPrefs.GetInt("Coins");
-			C += _PlayerController._Kills._Kills;
-			PlayerPrefs.SetInt("Coins", C);
+			int coins = PlayerPrefs.GetInt("Coins");
+			coins += _PlayerController._Kills._Kills;
+			PlayerPrefs.SetInt("Coins", coins);
 			Time.timeScale = 1f;
 			UnityEngine.SceneManagement.SceneManager.LoadScene(0);
 		}
 		if(nm == 4){
 			_PlayerController.textRsult.text = "KILL -" + _PlayerController._Kills._Kills + "\nCOINS +" + _PlayerController._Kills._Kills;
-			int C = PlayerPrefs.GetInt("Coins");
-			C += _PlayerController._Kills._Kills;
-			PlayerPrefs.SetInt("Coins", C);
+			int coins = PlayerPrefs.GetInt("Coins");
+			coins += _PlayerController._Kills._Kills;
+			PlayerPrefs.SetInt("Coins", coins);
 			Time.timeScale = 1f;
 			UnityEngine.SceneManagement.SceneManager.LoadScene(1);
 		}
 		if(nm == 5){
 			_PlayerController.textRsult.text = "KILL -" + _PlayerController._Kills._Kills + "\nCOINS +" + _PlayerController._Kills._Kills;
-			int C = PlayerPrefs.GetInt("Coins");
-			C += _PlayerController._Kills._Kills;
-			PlayerPrefs.SetInt("Coins", C);
+			int coins = PlayerPrefs.GetInt("Coins");
+			coins += _PlayerController._Kills._Kills;
+			PlayerPrefs.SetInt("Coins", coins);
 			Time.timeScale = 1f;
 			FonLoad.SetActive(true);
 			AppodealAds.Unity.Api.Appodeal.show(1);
