@@ -660,10 +660,10 @@ public class PlayerController : MonoBehaviour {
 				AudioSourceShirik.clip = clipShirik;
 				AudioSourceShirik.Play();
 
-				GameObject PosShiriken = Instantiate(ShirikenPrefab, RayObject.transform.position, Quaternion.identity);
+				GameObject shiriken = Instantiate(ShirikenPrefab, RayObject.transform.position, Quaternion.identity);
 				// The shuriken is thrown along RayObject's forward direction with ForceShiriken;
 				// it spawns unrotated.
-				PosShiriken.GetComponent<Rigidbody>().AddForce(RayObject.transform.forward * ForceShiriken);
+				shiriken.GetComponent<Rigidbody>().AddForce(RayObject.transform.forward * ForceShiriken);
 
 			}
 			if (TypeGun == 2) // Катана
@@ -706,16 +706,16 @@ public class PlayerController : MonoBehaviour {
 				AudioSourceShirik.clip = clipShirik;
 				AudioSourceShirik.Play();
 
-				GameObject PosDart = Instantiate(DartPrefab, RayObject.transform.position, Quaternion.identity);
+				GameObject dart = Instantiate(DartPrefab, RayObject.transform.position, Quaternion.identity);
 				// The dart is parented briefly so its offset and zero rotation are taken relative
 				// to RayObject. It is then detached so it flies on its own, and the force is
 				// applied along the dart's own forward direction.
-				PosDart.transform.SetParent(RayObject.transform);
-				PosDart.transform.localPosition = new Vector3(-0.003199905f, 0.002799988f, -0.4401993f);
-				PosDart.transform.localRotation = Quaternion.identity;
-				PosDart.transform.SetParent(null);
+				dart.transform.SetParent(RayObject.transform);
+				dart.transform.localPosition = new Vector3(-0.003199905f, 0.002799988f, -0.4401993f);
+				dart.transform.localRotation = Quaternion.identity;
+				dart.transform.SetParent(null);
 
-				PosDart.GetComponent<Rigidbody>().AddForce(PosDart.transform.forward * ForceShiriken);
+				dart.GetComponent<Rigidbody>().AddForce(dart.transform.forward * ForceShiriken);
 			}
 		}
 		
