@@ -755,7 +755,7 @@ public class PlayerController : MonoBehaviour {
 	}
 
 	// Функция смены оружия
-	public void EnableGuns(int gunnn)
+	public void EnableGuns(int typeGun)
     {
 		AnimationM16.clip = null;
 		AudioSourceM16.clip = null;
@@ -780,7 +780,7 @@ public class PlayerController : MonoBehaviour {
 		Aim = 0;
 		Target.SetActive(false);
 
-		if (gunnn == 0)
+		if (typeGun == 0)
 		{
 			if (Gun.activeSelf == false)
 			{
@@ -804,29 +804,29 @@ public class PlayerController : MonoBehaviour {
 		}
 
 		// Types 1 and 4 show no weapon model, only hide the sight.
-		if (gunnn == 1)
+		if (typeGun == 1)
 		{
 			Target.SetActive(false);
 		}
 
-		if (gunnn == 2)
+		if (typeGun == 2)
 		{			
 			Catana.SetActive(true); // Активируем катанашь
 			Target.SetActive(false);
 		}
 
-		if (gunnn == 3)
+		if (typeGun == 3)
 		{
 			Bow.SetActive(true); // Активируем лук
 			Target.SetActive(false);
 		}
 
-		if (gunnn == 4)
+		if (typeGun == 4)
 		{
 			Target.SetActive(false);
 		}
 
-		if (gunnn == 5)
+		if (typeGun == 5)
 		{
 			M16.SetActive(true); // Активируем M16
 			if (M16Aim == 1)
@@ -846,12 +846,12 @@ public class PlayerController : MonoBehaviour {
 		}
 		
 		// Type 6 shows the M16 model only, with the sight lowered.
-		if (gunnn == 6)
+		if (typeGun == 6)
 		{
 			M16.SetActive(true); // Активируем M16
 		}
 
-		if (gunnn == 7)
+		if (typeGun == 7)
 		{
 			ShotGun.SetActive(true); // Активируем дробовик
 			if (ShotGunAim == 1)
@@ -872,7 +872,7 @@ public class PlayerController : MonoBehaviour {
 
 		// TypeGun is set last, so the branches above read the requested number, not the previous
 		// one.
-		TypeGun = gunnn;
+		TypeGun = typeGun;
 
 		ImageGuns.SetActive(false); // Закрываем шкалу
 	}
